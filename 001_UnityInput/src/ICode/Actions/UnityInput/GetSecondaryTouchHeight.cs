@@ -1,0 +1,22 @@
+using System;
+using UnityEngine;
+using ICode.Framework.MenuTags;
+
+namespace ICode.Actions.UnityInput
+{
+	[Serializable]
+	[HelpUrl("http://docs.unity3d.com/ScriptReference/AndroidInput-secondaryTouchHeight.html")]
+	[Tooltip("Property indicating the height of the secondary touchpad.")]
+	[Category("Input/AndroidInput")]
+	public class GetSecondaryTouchHeight : StateAction
+	{
+		[Tooltip("Store the result")]
+		public FsmInt store;
+
+		public override void OnEnter()
+		{
+			// Finishes at once and never assigns store, which keeps its prior value.
+			Finish();
+		}
+	}
+}
