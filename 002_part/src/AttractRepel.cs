@@ -78,11 +78,11 @@ public class AttractRepel : MonoBehaviour
                 item10.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
                 item11.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
                 item12.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
-                item13.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * smallforce, ForceMode.Force);
-                item14.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * smallforce, ForceMode.Force);
-                item15.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * smallforce, ForceMode.Force);
-                item16.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * smallforce, ForceMode.Force);
-                item17.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * smallforce, ForceMode.Force);
+                item13.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
+                item14.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
+                item15.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
+                item16.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
+                item17.AddForce((Vector3.Normalize(transform.position - charaRB.transform.position)) * -smallforce, ForceMode.Force);
             }
         }
     }

@@ -13,7 +13,7 @@ public class AudioMenuSettings : MonoBehaviour
     [SerializeField]
     private GameObject sound51Tick;
     [SerializeField]
-    private AudioMixer masterMixer;
+    private UnityEngine.Audio.AudioMixer masterMixer;
     private int music, effects, master, musicINIT, effectsINIT, masterINIT;
     private bool useS51, s51INIT;
 

@@ -389,7 +389,7 @@ public class ThirdPersonController : MonoBehaviour
 	string[] snowMaterials = new string[3];//------6
 	string[] metalMaterials = new string[8];//-----7
 	string[] sandMaterials = new string[3];//-----8
-	string[] waterMaterials = new string[3];//----9
+	string[] waterMaterials = new string[4];//----9
 	string[] rockMaterials = new string[7];//----10
 	string[] dirtMaterials = new string[1];//-----11
 
@@ -571,7 +571,7 @@ public class ThirdPersonController : MonoBehaviour
 		waterMaterials [0] = "Water";
 		waterMaterials [1] = "Water1";
 		waterMaterials [2] = "Water2";
-		waterMaterials [0] = "Water3";
+		waterMaterials [3] = "Water3";
 		rockMaterials [0] = "Rock";
 		rockMaterials [1] = "Rock1";
 		rockMaterials [2] = "Rock2";
@@ -600,7 +600,7 @@ public class ThirdPersonController : MonoBehaviour
 		portalPoint.transform.localScale = Vector3.one;
 
 		pickUpOrigPos = pickUpPos.transform.localPosition;
-		gunPosOrigPos = gunPos.transform.localScale;
+		gunPosOrigPos = gunPos.transform.localPosition;
 
 		landDist = this.transform.position.y;
 
@@ -1302,7 +1302,7 @@ public class ThirdPersonController : MonoBehaviour
 				pickUpPos.transform.localPosition = pickUpOrigPos;
 			}
 			if (gunPos.transform.localPosition != gunPosOrigPos) {
-				gunPos.transform.localScale = gunPosOrigPos;
+				gunPos.transform.localPosition = gunPosOrigPos;
 			}
 
 			if (onGround == true) {

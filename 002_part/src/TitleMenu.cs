@@ -89,7 +89,7 @@ public class TitleMenu : MonoBehaviour {
 				suicideguy.SetTrigger ("WithBeerTrigger");
 				beerontable.SetActive (false);
 				beerfalling.SetActive (true);
-				ceilingfan.GetComponent<RotateAround> ().enabled = false;
+				ceilingfan.GetComponent<RotationObject> ().enabled = false;
 
 			}
 

@@ -14,8 +14,7 @@ namespace ICode.Actions.UnityInput
 		public FsmInt index;
 
 		/// <summary>
-		/// Optional shared outputs; none is written by this action, so each keeps the value it held
-		/// before.
+		/// Optional shared outputs; each is written only when it is set.
 		/// </summary>
 		[Shared]
 		[NotRequired]
@@ -39,7 +38,11 @@ namespace ICode.Actions.UnityInput
 
 		public override void OnEnter()
 		{
-			// Finishes on entry without reading index or touching any output.
+			Touch touch = AndroidInput.GetSecondaryTouch(index.Value);
+			if (position != null) position.Value = touch.position;
+			if (deltaPosition != null) deltaPosition.Value = touch.deltaPosition;
+			if (tapCount != null) tapCount.Value = touch.tapCount;
+			if (deltaTime != null) deltaTime.Value = touch.deltaTime;
 			Finish();
 		}
 	}

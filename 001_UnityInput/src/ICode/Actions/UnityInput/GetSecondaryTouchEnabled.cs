@@ -15,7 +15,7 @@ namespace ICode.Actions.UnityInput
 
 		public override void OnEnter()
 		{
-			// Finishes on entry without writing store, so it keeps its previous value.
+			store.Value = AndroidInput.secondaryTouchEnabled;
 			Finish();
 		}
 	}

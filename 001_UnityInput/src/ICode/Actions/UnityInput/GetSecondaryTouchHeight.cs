@@ -15,7 +15,7 @@ namespace ICode.Actions.UnityInput
 
 		public override void OnEnter()
 		{
-			// Finishes at once and never assigns store, which keeps its prior value.
+			store.Value = AndroidInput.secondaryTouchHeight;
 			Finish();
 		}
 	}

@@ -15,7 +15,7 @@ namespace ICode.Actions.UnityInput
 
 		public override void OnEnter()
 		{
-			// Completes immediately; store is never assigned here, so it holds its earlier value.
+			store.Value = AndroidInput.secondaryTouchWidth;
 			Finish();
 		}
 	}

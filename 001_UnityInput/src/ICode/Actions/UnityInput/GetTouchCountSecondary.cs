@@ -15,7 +15,7 @@ namespace ICode.Actions.UnityInput
 
 		public override void OnEnter()
 		{
-			// Finishes on entry; store is not written, so any earlier count remains.
+			store.Value = AndroidInput.touchCountSecondary;
 			Finish();
 		}
 	}
