@@ -239,7 +239,7 @@ public class ActivateLever : MonoBehaviour
             {
                 anim.SetBool("LeverOnOff", false);
             }
-
+        }
 
             if (eventID == 1)
             {
@@ -248,7 +248,6 @@ public class ActivateLever : MonoBehaviour
                 if (animobject2 != null)
                     animobject2.SetBool("OnOff", false);
             }
-        }
         if (eventID == 2)
         {
             ship.HRotOn();

@@ -22,6 +22,7 @@ namespace UnityEngine
 		public void SetTrigger(string name) { bools[name] = true; }
 		public void ResetTrigger(string name) { bools[name] = false; }
 		public void SetInteger(string name, int value) { ints[name] = value; }
+		public int GetInteger(string name) { int value; ints.TryGetValue(name, out value); return value; }
 		public void SetFloat(string name, float value) { floats[name] = value; }
 		public float GetFloat(string name) { float value; floats.TryGetValue(name, out value); return value; }
 
