@@ -64,7 +64,7 @@ public class Level
 		Set(c, "feetDust", dust);
 
 		c.playerID = "Player0";
-		c.jumpForces = new[] { Jump("default", 6f), Jump("trampoline", 12f), Jump("lowLedge", 4f) };
+		c.jumpForces = new[] { Jump("default", 6f), Jump("lowLedge", 4f), Jump("trampoline", 12f) };
 		c.gravityIntesnity = 2.5f;
 		c.maxSpeed = 5f;
 		c.walkSpeed = 2f;

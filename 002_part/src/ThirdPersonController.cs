@@ -1005,7 +1005,7 @@ public class ThirdPersonController : MonoBehaviour
 						if (currentBox == null) {
 							currentBox = currentObj.GetComponent <BoxCollider> ();
 						} else if (Mathf.Abs (transform.position.y - currentObj.transform.position.y) > (0.90f) * currentBox.size.y) {
-							StartCoroutine (ReleaseObj ());
+							StartCoroutine ("ReleaseObj");
 						}
 					}
 				}

@@ -236,7 +236,11 @@ namespace UnityEngine
 		}
 		public Quaternion rotation {
 			get { return parentValue == null ? localRotation : parentValue.rotation * localRotation; }
-			set { localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value; }
+			// The engine keeps rotations unit length, whatever quaternion is set.
+			set {
+				if (Mathf.Abs(Quaternion.Dot(value, value) - 1f) > 1e-5f) value = Quaternion.Normalize(value);
+				localRotation = parentValue == null ? value : Quaternion.Inverse(parentValue.rotation) * value;
+			}
 		}
 		public Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }

@@ -256,7 +256,7 @@ public struct Quaternion {
 		return new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
 	}
 
-	static Quaternion Normalize(Quaternion q) {
+	internal static Quaternion Normalize(Quaternion q) {
 		float mag = (float)Math.Sqrt(Dot(q, q));
 		if (mag < Mathf.Epsilon) return identity;
 		return new Quaternion(q.x / mag, q.y / mag, q.z / mag, q.w / mag);
