@@ -72,6 +72,5 @@ namespace Rewired
 			levels[motorIndex] = motorLevel;
 			ends[motorIndex] = Time.time + duration;
 		}
-		public float GetVibration(int motorIndex) { return Time.time < ends[motorIndex] ? levels[motorIndex] : 0f; }
 	}
 }

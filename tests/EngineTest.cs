@@ -1,4 +1,5 @@
 using System.Reflection;
+using Rewired;
 using UnityEngine;
 using Xunit;
 
@@ -26,7 +27,24 @@ public abstract class EngineTest
 		return Obj(name, tag, layer).AddComponent<BoxCollider>();
 	}
 
+	// Such a box as a collision's other side.
+	protected static Collision Hit(string name, string tag = "Untagged", int layer = 0) {
+		return new Collision(Box(name, tag, layer));
+	}
+
+	protected static void Send(Component c, string message, object value) { c.SendMessage(message, value); }
+
 	protected static Animator Anim(string name = "Animator") { return Add<Animator>(name); }
+
+	// A bool of the object's animator.
+	protected static bool On(Component c, string name = "OnOff") { return c.GetComponent<Animator>().GetBool(name); }
+
+	// Holds a button for one frame.
+	protected static void Press(Player input, string button = "Interact") {
+		input.SetButton(button, true);
+		Step();
+		input.SetButton(button, false);
+	}
 
 	// Sets a field the scene would set, private serialized ones included.
 	protected static void Set(object target, string field, object value) {

@@ -80,7 +80,7 @@ namespace UnityEngine
 		public static CursorLockMode lockState;
 	}
 
-	public enum KeyCode { None = 0, Escape = 27, Q = 113 }
+	public enum KeyCode { Escape = 27, Q = 113 }
 
 	public static class Input
 	{
@@ -120,14 +120,11 @@ namespace UnityEngine
 		}
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public struct Touch
 	{
-		public int fingerId, tapCount;
+		public int tapCount;
 		public Vector2 position, deltaPosition;
 		public float deltaTime;
-		public TouchPhase phase;
 	}
 
 	// The secondary touchpad; the host sets its state.

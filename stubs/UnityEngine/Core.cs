@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		public static void Destroy(Object obj, float t = 0f) { Host.Destroy(obj, t); }
 
-		public static T Instantiate<T>(T original) where T : Object { return (T)Host.Clone(original, null, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Host.Clone(original, position, rotation, null); }
 		public static Object Instantiate(Object original, Transform parent) { return Host.Clone(original, null, null, parent); }
 	}
@@ -84,7 +83,6 @@ namespace UnityEngine
 		}
 
 		public void SendMessage(string methodName, object value = null) { Host.Send(this, methodName, value); }
-		public bool CompareTag(string t) { return tag == t; }
 
 		public static GameObject Find(string name) {
 			if (name.Contains("/")) {
@@ -96,8 +94,6 @@ namespace UnityEngine
 			return Host.Live().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 		public static GameObject FindWithTag(string tag) { return Host.Live().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return Host.Live().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
 	}
 
 	public class Component : Object
@@ -109,10 +105,8 @@ namespace UnityEngine
 		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-		public Component GetComponent(Type type) { return owner.GetComponent(type); }
 		public T GetComponent<T>() { return owner.GetComponent<T>(); }
 		public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
-		public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
 		public void SendMessage(string methodName, object value = null) { owner.SendMessage(methodName, value); }
 		public bool CompareTag(string t) { return owner.tag == t; }
@@ -151,11 +145,7 @@ namespace UnityEngine
 		public void StopCoroutine(string methodName) {
 			foreach (Coroutine c in coroutines.Where(c => c.methodName == methodName).ToList()) c.done = true;
 		}
-		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in coroutines.Where(c => c.routine == routine)) c.done = true; }
 		public void StopAllCoroutines() { foreach (Coroutine c in coroutines) c.done = true; }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class YieldInstruction {}
@@ -167,7 +157,6 @@ namespace UnityEngine
 	}
 
 	public class WaitForEndOfFrame : YieldInstruction {}
-	public class WaitForFixedUpdate : YieldInstruction {}
 
 	public class Coroutine : YieldInstruction
 	{
@@ -202,7 +191,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentValue;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -211,7 +200,6 @@ namespace UnityEngine
 		public Vector3 localScale = Vector3.one;
 
 		public Transform parent { get { return parentValue; } set { SetParent(value, true); } }
-		public Transform root { get { return parentValue == null ? this : parentValue.root; } }
 		public int childCount { get { return children.Count; } }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
@@ -256,8 +244,6 @@ namespace UnityEngine
 			Vector3 v = Quaternion.Inverse(rotation) * (p - position);
 			return new Vector3(v.x / s.x, v.y / s.y, v.z / s.z);
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public void Translate(Vector3 v) { position += rotation * v; }
 		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
@@ -267,7 +253,6 @@ namespace UnityEngine
 			position = point + q * (position - point);
 			rotation = q * rotation;
 		}
-		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Vector3 point) { LookAt(point, Vector3.up); }
 		public void LookAt(Vector3 point, Vector3 worldUp) {
 			if (point != position) rotation = Quaternion.LookRotation(point - position, worldUp);
@@ -283,8 +268,6 @@ namespace UnityEngine
 			return t;
 		}
 		public Transform FindChild(string path) { return Find(path); }
-		public bool IsChildOf(Transform p) { return this == p || parentValue != null && parentValue.IsChildOf(p); }
-		public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 	}
 
 	public static class Time
@@ -293,15 +276,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime = 0.02f;
 		public static float timeScale = 1f;
 		public static int frameCount;
-	}
-
-	public static class Debug
-	{
-		public static void Log(object message) {}
-		public static void LogWarning(object message) {}
-		public static void LogError(object message) {}
-		public static void DrawLine(Vector3 a, Vector3 b, Color c) {}
-		public static void DrawRay(Vector3 a, Vector3 b, Color c) {}
 	}
 
 	// The host's side of the engine: the scene's objects and one frame of the loop.

@@ -50,7 +50,6 @@ public struct Vector3 {
 	}
 
 	public static float Magnitude(Vector3 a) { return a.magnitude; }
-	public static float SqrMagnitude(Vector3 a) { return a.sqrMagnitude; }
 	public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
 	public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 	public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
@@ -66,24 +65,6 @@ public struct Vector3 {
 		if (denominator < 1E-15) return 0f;
 		double dot = Math.Max(-1.0, Math.Min(1.0, Dot(from, to) / denominator));
 		return (float)(Math.Acos(dot) * Mathf.Rad2Deg);
-	}
-
-	public static Vector3 ProjectOnPlane(Vector3 vector, Vector3 planeNormal) {
-		float sqrMag = Dot(planeNormal, planeNormal);
-		if (sqrMag < Mathf.Epsilon) return vector;
-		return vector - planeNormal * (Dot(vector, planeNormal) / sqrMag);
-	}
-
-	public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta) {
-		Vector3 diff = target - current;
-		float dist = diff.magnitude;
-		if (dist == 0f || (maxDistanceDelta >= 0f && dist <= maxDistanceDelta)) return target;
-		return current + diff / dist * maxDistanceDelta;
-	}
-
-	public static Vector3 ClampMagnitude(Vector3 vector, float maxLength) {
-		if (vector.sqrMagnitude > maxLength * maxLength) return vector.normalized * maxLength;
-		return vector;
 	}
 
 	public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
@@ -110,37 +91,13 @@ public struct Vector2 {
 
 	public Vector2(float x, float y) { this.x = x; this.y = y; }
 
-	public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 	public static Vector2 one { get { return new Vector2(1f, 1f); } }
-	public static Vector2 up { get { return new Vector2(0f, 1f); } }
-	public static Vector2 right { get { return new Vector2(1f, 0f); } }
 
-	public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
 	public float sqrMagnitude { get { return x * x + y * y; } }
 
-	public Vector2 normalized {
-		get {
-			float mag = magnitude;
-			return mag > Vector3.kEpsilon ? this / mag : zero;
-		}
-	}
-
-	public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
-
-	public static Vector2 Lerp(Vector2 a, Vector2 b, float t) {
-		t = Mathf.Clamp01(t);
-		return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
-	}
-
-	public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 	public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
-	public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
-	public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-	public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
-	public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
 	public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
 	public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
-	public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
 	public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 
 	public override bool Equals(object other) {
@@ -245,11 +202,6 @@ public struct Quaternion {
 
 	public static float Dot(Quaternion a, Quaternion b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
 
-	public static float Angle(Quaternion a, Quaternion b) {
-		float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-		return dot > 0.999999f ? 0f : (float)(Math.Acos(dot) * 2.0 * Mathf.Rad2Deg);
-	}
-
 	public static Quaternion Inverse(Quaternion q) {
 		float n = Dot(q, q);
 		if (n == 0f) return q;
@@ -318,31 +270,13 @@ public struct Color {
 	public Color(float r, float g, float b) : this(r, g, b, 1f) { }
 
 	public static Color black { get { return new Color(0f, 0f, 0f, 1f); } }
-	public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
-	public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 	public static Color green { get { return new Color(0f, 1f, 0f, 1f); } }
 	public static Color blue { get { return new Color(0f, 0f, 1f, 1f); } }
-	public static Color clear { get { return new Color(0f, 0f, 0f, 0f); } }
-	public static Color yellow { get { return new Color(1f, 0.921568632f, 0.0156862754f, 1f); } }
-	public static Color gray { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-	public static Color grey { get { return new Color(0.5f, 0.5f, 0.5f, 1f); } }
-	public static Color magenta { get { return new Color(1f, 0f, 1f, 1f); } }
-	public static Color cyan { get { return new Color(0f, 1f, 1f, 1f); } }
 
 	public static Color Lerp(Color a, Color b, float t) {
 		t = Mathf.Clamp01(t);
 		return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 	}
-
-	public static Color operator *(Color c, float d) { return new Color(c.r * d, c.g * d, c.b * d, c.a * d); }
-	public static Color operator +(Color a, Color b) { return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a); }
-
-	public static bool operator ==(Color a, Color b) {
-		float dr = a.r - b.r, dg = a.g - b.g, db = a.b - b.b, da = a.a - b.a;
-		return dr * dr + dg * dg + db * db + da * da < 9.99999944E-11f;
-	}
-
-	public static bool operator !=(Color a, Color b) { return !(a == b); }
 
 	public override bool Equals(object other) {
 		if (!(other is Color)) return false;
@@ -356,73 +290,20 @@ public struct Color {
 
 public static class Mathf {
 	public const float PI = (float)Math.PI;
-	public const float Infinity = float.PositiveInfinity;
 	public const float Deg2Rad = PI / 180f;
 	public const float Rad2Deg = 180f / PI;
 	public const float Epsilon = float.Epsilon;
 
 	public static float Abs(float f) { return Math.Abs(f); }
-	public static int Abs(int value) { return Math.Abs(value); }
 	public static float Sign(float f) { return f >= 0f ? 1f : -1f; }
-	public static float Min(float a, float b) { return a < b ? a : b; }
-	public static int Min(int a, int b) { return a < b ? a : b; }
-	public static float Max(float a, float b) { return a > b ? a : b; }
-	public static int Max(int a, int b) { return a > b ? a : b; }
-
-	public static float Min(params float[] values) {
-		if (values.Length == 0) return 0f;
-		float m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-		return m;
-	}
-
-	public static int Min(params int[] values) {
-		if (values.Length == 0) return 0;
-		int m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] < m) m = values[i];
-		return m;
-	}
-
-	public static float Max(params float[] values) {
-		if (values.Length == 0) return 0f;
-		float m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-		return m;
-	}
-
-	public static int Max(params int[] values) {
-		if (values.Length == 0) return 0;
-		int m = values[0];
-		for (int i = 1; i < values.Length; i++) if (values[i] > m) m = values[i];
-		return m;
-	}
 
 	public static float Clamp(float value, float min, float max) { return value < min ? min : (value > max ? max : value); }
-	public static int Clamp(int value, int min, int max) { return value < min ? min : (value > max ? max : value); }
 	public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
 	public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
-	public static float LerpAngle(float a, float b, float t) { return a + DeltaAngle(a, b) * Clamp01(t); }
-	public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
-
-	public static float MoveTowards(float current, float target, float maxDelta) {
-		if (Math.Abs(target - current) <= maxDelta) return target;
-		return current + Sign(target - current) * maxDelta;
-	}
 
 	public static int RoundToInt(float f) { return (int)Math.Round(f); }
-	public static int FloorToInt(float f) { return (int)Math.Floor(f); }
-	public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
-	public static float Round(float f) { return (float)Math.Round(f); }
 	public static float Floor(float f) { return (float)Math.Floor(f); }
-	public static float Ceil(float f) { return (float)Math.Ceiling(f); }
-	public static float Sqrt(float f) { return (float)Math.Sqrt(f); }
-	public static float Pow(float f, float p) { return (float)Math.Pow(f, p); }
-	public static float Sin(float f) { return (float)Math.Sin(f); }
-	public static float Cos(float f) { return (float)Math.Cos(f); }
 	public static float Tan(float f) { return (float)Math.Tan(f); }
-	public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
-	public static float Asin(float f) { return (float)Math.Asin(f); }
-	public static float Acos(float f) { return (float)Math.Acos(f); }
 	public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
 	public static float PingPong(float t, float length) { return length - Math.Abs(Repeat(t, length * 2f) - length); }
 
@@ -430,20 +311,12 @@ public static class Mathf {
 		float delta = Repeat(target - current, 360f);
 		return delta > 180f ? delta - 360f : delta;
 	}
-
-	public static bool Approximately(float a, float b) {
-		return Math.Abs(b - a) < Max(1E-06f * Max(Math.Abs(a), Math.Abs(b)), Epsilon * 8f);
-	}
 }
 
 public static class Random {
 	static readonly System.Random generator = new System.Random();
 
-	// 0..1, both ends included.
-	public static float value { get { return (float)(generator.Next(0, (1 << 24) + 1) / (double)(1 << 24)); } }
-
 	public static int Range(int min, int max) { return min < max ? generator.Next(min, max) : min; }
-	public static float Range(float min, float max) { return min + (max - min) * value; }
 }
 
 public struct Ray {
@@ -466,11 +339,6 @@ public struct Bounds {
 	public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
 	public Vector3 min { get { return m_Center - m_Extents; } }
 	public Vector3 max { get { return m_Center + m_Extents; } }
-
-	public bool Contains(Vector3 point) {
-		Vector3 lo = min, hi = max;
-		return point.x >= lo.x && point.x <= hi.x && point.y >= lo.y && point.y <= hi.y && point.z >= lo.z && point.z <= hi.z;
-	}
 
 	public bool Intersects(Bounds bounds) {
 		Vector3 lo = min, hi = max, otherLo = bounds.min, otherHi = bounds.max;

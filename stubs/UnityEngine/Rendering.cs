@@ -86,7 +86,7 @@ namespace UnityEngine
 
 	public class Terrain : Behaviour
 	{
-		public enum MaterialType { BuiltInStandard, Custom }
+		public enum MaterialType { BuiltInStandard }
 
 		public MaterialType materialType;
 	}

@@ -22,14 +22,6 @@ public abstract class PartMiscTest : EngineTest
 		l.eventID = eventID;
 		return l;
 	}
-
-	protected static void Press(Player input) {
-		input.SetButton("Interact", true);
-		Step();
-		input.SetButton("Interact", false);
-	}
-
-	protected static bool On(Component c, string name = "OnOff") { return c.GetComponent<Animator>().GetBool(name); }
 }
 
 public class LeverMiscTests : PartMiscTest

@@ -26,12 +26,6 @@ public class PauseMenuTests : EngineTest
 		Step();
 	}
 
-	void Press(string button) {
-		input.SetButton(button, true);
-		Step();
-		input.SetButton(button, false);
-	}
-
 	GameObject Panel(string name) { return Get<GameObject>(menu, name); }
 
 	void AssertPaused(bool paused) {
@@ -50,18 +44,18 @@ public class PauseMenuTests : EngineTest
 		Pause();
 		Step();
 		Assert.False(menu.pauseOn);
-		Press("Start");
+		Press(input, "Start");
 		AssertPaused(true);
 		Assert.Same(Panel("mainFirst"), ev.currentSelectedGameObject);
 		Assert.True(menu.GetComponents<AudioSource>()[3].isPlaying);
-		Press("Start");
+		Press(input, "Start");
 		AssertPaused(false);
 	}
 
 	[Fact]
 	public void PanelsFollowTheButtonsStickAndPick() {
 		Pause();
-		Press("Start");
+		Press(input, "Start");
 		menu.MainToOptions();
 		menu.OptionsToControls();
 		ev.SetSelectedGameObject(null);
@@ -73,13 +67,13 @@ public class PauseMenuTests : EngineTest
 		Assert.Equal(1.1f, first.transform.localScale.x);
 		Assert.Equal(Vector3.one, Panel("mainFirst").transform.localScale);
 		input.SetAxis("LH", 0f);
-		Press("Pick");
+		Press(input, "Pick");
 		Assert.False(Panel("controls").activeSelf);
 		Assert.True(Panel("options").activeSelf);
-		Press("Pick");
+		Press(input, "Pick");
 		Assert.True(Panel("main").activeSelf);
 		Assert.Same(Panel("mainFirst"), ev.currentSelectedGameObject);
-		Press("Pick");
+		Press(input, "Pick");
 		AssertPaused(false);
 	}
 
@@ -87,7 +81,7 @@ public class PauseMenuTests : EngineTest
 	public void RestartLevelReloadsTheSceneUnpaused() {
 		SceneManager.LoadScene(6);
 		Pause();
-		Press("Start");
+		Press(input, "Start");
 		menu.RestartLevel();
 		Assert.Equal(6, SceneManager.GetActiveScene().buildIndex);
 		Assert.Equal(1f, Time.timeScale);
@@ -100,7 +94,7 @@ public class PauseMenuTests : EngineTest
 		Pause();
 		Animator fade = Anim("FadeFromLeft");
 		fade.transform.SetParent(Obj("AimCanvas").transform);
-		Press("Start");
+		Press(input, "Start");
 		menu.ExitGame();
 		Assert.True(fade.GetBool("OnOff"));
 		Assert.Equal(1f, Time.timeScale);

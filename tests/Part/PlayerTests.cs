@@ -19,12 +19,6 @@ public class PlayerTests : EngineTest
 		l.player.SendMessage(message, new Collision(c, new ContactPoint(Vector3.zero, Vector3.up)));
 	}
 
-	void Press(string button) {
-		l.input.SetButton(button, true);
-		Step();
-		l.input.SetButton(button, false);
-	}
-
 	void Fall() {
 		l.controller.anim.Play("Fall", 0);
 		Step();
@@ -86,7 +80,7 @@ public class PlayerTests : EngineTest
 		Step();
 		Assert.Equal(2f, l.body.velocity.x, 3);
 		l.input.SetButton("Walk", false);
-		Press("Crouch");
+		Press(l.input, "Crouch");
 		Step();
 		Assert.Equal(1f, l.body.velocity.x, 3);
 	}
@@ -94,12 +88,12 @@ public class PlayerTests : EngineTest
 	[Fact]
 	public void JumpsByItsImpulseButNotCrouched() {
 		Touch("OnCollisionStay", l.floorCollider);
-		Press("Crouch");
-		Press("Jump");
+		Press(l.input, "Crouch");
+		Press(l.input, "Jump");
 		Assert.False(l.controller.jumping);
 		Wait(1.1f);
 		l.body.velocity = Vector3.zero;
-		Press("Jump");
+		Press(l.input, "Jump");
 		float v = l.body.velocity.y;
 		Step();
 		Assert.True(l.controller.jumping);
@@ -156,13 +150,13 @@ public class PlayerTests : EngineTest
 		ObjectUsage cup = Item("cup", new Vector3(0f, 1.7f, 1.5f), Vector3.one * 0.3f);
 		Highlighter h = cup.GetComponent<Highlighter>();
 		cup.tag = "Untagged";
-		Press("Pick");
+		Press(l.input, "Pick");
 		Assert.False(h.constantly);
 		Assert.Null(l.controller.currentObj);
 		cup.tag = "PickUp";
 		Step();
 		Assert.True(h.constantly);
-		Press("Pick");
+		Press(l.input, "Pick");
 		Assert.Same(cup.gameObject, l.controller.currentObj);
 		Assert.Same(l.camera.transform.Find("PickUp"), cup.transform.parent);
 		Assert.False(cup.GetComponent<Rigidbody>().useGravity);
@@ -174,15 +168,15 @@ public class PlayerTests : EngineTest
 		ObjectUsage cup = Item("cup", new Vector3(0f, 1.7f, 1.5f), Vector3.one * 0.3f);
 		Rigidbody rb = cup.GetComponent<Rigidbody>();
 		Step();
-		Press("Pick");
-		Press("Pick");
+		Press(l.input, "Pick");
+		Press(l.input, "Pick");
 		Step();
 		Assert.Null(l.controller.currentObj);
 		Assert.True(l.controller.anim.GetBool("putDown"));
 		Near(Vector3.zero, rb.velocity);
 		cup.transform.position = new Vector3(0f, 1.7f, 1.5f);
 		Step();
-		Press("Pick");
+		Press(l.input, "Pick");
 		l.input.SetButton("Pick", true);
 		Wait(0.4f);
 		Assert.Null(cup.transform.parent);
@@ -194,7 +188,7 @@ public class PlayerTests : EngineTest
 	public void DropsAHeldObjectCaughtTooFarAway() {
 		ObjectUsage cup = Item("cup", new Vector3(0f, 1.7f, 1.5f), Vector3.one * 0.3f);
 		Step();
-		Press("Pick");
+		Press(l.input, "Pick");
 		cup.SendMessage("OnCollisionStay", new Collision(l.floorCollider));
 		cup.transform.position = new Vector3(0f, 1.7f, 4f);
 		Step();
@@ -212,14 +206,14 @@ public class PlayerTests : EngineTest
 		Step();
 		Assert.True(l.highlighter.constantly);
 		l.camera.transform.rotation = Quaternion.identity;
-		Press("Interact");
+		Press(l.input, "Interact");
 		Assert.False(l.highlighter.constantly);
 		Assert.False(l.lever.leverOn);
 		l.camera.transform.rotation = toLever;
-		Press("Interact");
+		Press(l.input, "Interact");
 		Assert.True(l.lever.leverOn);
 		Assert.True(l.door.GetBool("OnOff"));
-		Press("Interact");
+		Press(l.input, "Interact");
 		Assert.False(l.lever.leverOn);
 		Assert.False(l.door.GetBool("OnOff"));
 	}
@@ -232,11 +226,11 @@ public class PlayerTests : EngineTest
 		Collider right = l.controller.characterRightHand.GetComponent<Collider>();
 		a.Play("Punch2", 1);
 		Step();
-		Press("Punch");
+		Press(l.input, "Punch");
 		Assert.False(left.enabled || right.enabled);
 		a.Play("Idle", 1);
 		Step();
-		Press("Punch");
+		Press(l.input, "Punch");
 		Assert.True(left.enabled ^ right.enabled);
 		Wait(0.6f);
 		Assert.False(left.enabled || right.enabled);
@@ -293,7 +287,7 @@ public class PlayerTests : EngineTest
 		rb.mass = 1400f;
 		Touch("OnCollisionStay", l.floorCollider);
 		Step();
-		Press("Pick");
+		Press(l.input, "Pick");
 		Assert.True(l.controller.anim.GetBool("isPushing"));
 		l.input.SetAxis("LV", 1f);
 		Step(3);

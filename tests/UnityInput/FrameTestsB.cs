@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class FrameTestsB : UnityInputTestB
+public class FrameTestsB : EngineTest
 {
 	[Fact]
 	public void DoorStone3OpensWithAllButtonsDown() {

@@ -6,8 +6,6 @@ using Xunit;
 
 public class TriggerTestsA : EngineTest
 {
-	static void On(Component s, string m, Collider c) { s.SendMessage("OnTrigger" + m, c); }
-	static void Hit(Component s, Collider c) { s.SendMessage("OnCollisionEnter", new Collision(c)); }
 	static Animator[] Anims(Component s, string field, int n) {
 		Animator[] a = new Animator[n];
 		for (int i = 0; i < n; i++) Set(s, field + (i + 1), a[i] = Anim());
@@ -30,7 +28,7 @@ public class TriggerTestsA : EngineTest
 		a.waterwindow = Obj("WaterWindow");
 		Step();
 		Assert.False(a.lake.GetBool("Lake1") || a.waterhole.activeSelf);
-		On(a, "Stay", Box("Anything"));
+		Send(a, "OnTriggerStay", Box("Anything"));
 		Step();
 		Assert.All(s, x => Assert.True(x.GetBool("OnOff")));
 		Assert.True(a.lake.GetBool("Lake1") && a.waterhole.activeSelf);
@@ -43,7 +41,7 @@ public class TriggerTestsA : EngineTest
 		Step();
 		Assert.True(a.lake.GetBool("Lake3"));
 		Assert.False(a.waterwindow.activeSelf);
-		On(a, "Exit", Box("Anything"));
+		Send(a, "OnTriggerExit", Box("Anything"));
 		Step();
 		Assert.All(s, x => Assert.False(x.GetBool("OnOff")));
 		Assert.False(a.lake.GetBool("Lake1") || a.lake.GetBool("Lake2"));
@@ -54,12 +52,12 @@ public class TriggerTestsA : EngineTest
 		ActivateAtDistance a = Add<ActivateAtDistance>("Area");
 		a.item = Obj("Item");
 		a.item.SetActive(false);
-		On(a, "Enter", Box("Character", "Player"));
+		Send(a, "OnTriggerEnter", Box("Character", "Player"));
 		Assert.False(a.item.activeSelf);
 		Collider p = Box("Character", "Player", 8);
-		On(a, "Enter", p);
+		Send(a, "OnTriggerEnter", p);
 		Assert.True(a.item.activeSelf);
-		On(a, "Exit", p);
+		Send(a, "OnTriggerExit", p);
 		Assert.False(a.item.activeSelf);
 	}
 
@@ -89,9 +87,9 @@ public class TriggerTestsA : EngineTest
 		a.cassette = Obj("Tape");
 		a.cassettecollider2 = Box("TapeCollider");
 		a.audioinsert = Source("Insert").gameObject;
-		Hit(a, Box("Table"));
+		Send(a, "OnCollisionEnter", Hit("Table"));
 		Assert.True(a.cassette.activeSelf);
-		Hit(a, Box("Radio"));
+		Send(a, "OnCollisionEnter", Hit("Radio"));
 		Assert.Same(a.otherClip, music.clip);
 		Assert.True(music.isPlaying && a.audioinsert.GetComponent<AudioSource>().isPlaying);
 		Assert.False(a.cassette.activeSelf || a.cassettecollider2.enabled);
@@ -101,7 +99,7 @@ public class TriggerTestsA : EngineTest
 	public void BlackHoleOnStay() {
 		ActivateBlackHole a = Add<ActivateBlackHole>("Hole");
 		a.lhcmachine = Anim();
-		On(a, "Stay", Box("Anything"));
+		Send(a, "OnTriggerStay", Box("Anything"));
 		Assert.True(a.lhcmachine.GetBool("BlackHole"));
 	}
 
@@ -112,13 +110,13 @@ public class TriggerTestsA : EngineTest
 		DisableWow w = Add<DisableWow>("Wow");
 		w.wowarea = Obj("WowArea");
 		Collider other = Box("Character");
-		On(d, "Enter", other);
-		On(w, "Enter", other);
+		Send(d, "OnTriggerEnter", other);
+		Send(w, "OnTriggerEnter", other);
 		Assert.False(d.door.GetBool("OnOff"));
 		Assert.True(w.wowarea.activeSelf);
 		Collider p = Box("Player", "Player");
-		On(d, "Enter", p);
-		On(w, "Enter", p);
+		Send(d, "OnTriggerEnter", p);
+		Send(w, "OnTriggerEnter", p);
 		Assert.True(d.door.GetBool("OnOff"));
 		Assert.False(w.wowarea.activeSelf);
 	}
@@ -129,12 +127,12 @@ public class TriggerTestsA : EngineTest
 		a.objecttodisable = Obj("Obj");
 		Step();
 		Assert.False(a.objecttodisable.activeSelf);
-		On(a, "Enter", Box("Rock"));
+		Send(a, "OnTriggerEnter", Box("Rock"));
 		Assert.False(a.objecttodisable.activeSelf);
 		Collider c = Box("Character");
-		On(a, "Enter", c);
+		Send(a, "OnTriggerEnter", c);
 		Assert.True(a.objecttodisable.activeSelf);
-		On(a, "Exit", c);
+		Send(a, "OnTriggerExit", c);
 		Assert.False(a.objecttodisable.activeSelf);
 	}
 
@@ -148,9 +146,9 @@ public class TriggerTestsA : EngineTest
 		Assert.All(r, x => Assert.True(x.GetBool("LeverOnOff")));
 		ActivateRadios a = Add<ActivateRadios>("Radios");
 		Set(a, "radio1", r[0]); Set(a, "radio2", r[1]); Set(a, "radio3", r[2]);
-		On(a, "Enter", Box("Rock"));
+		Send(a, "OnTriggerEnter", Box("Rock"));
 		Assert.All(r, x => Assert.True(x.GetBool("LeverOnOff")));
-		On(a, "Enter", Box("Character"));
+		Send(a, "OnTriggerEnter", Box("Character"));
 		Assert.All(r, x => Assert.False(x.GetBool("LeverOnOff")));
 	}
 
@@ -173,11 +171,11 @@ public class TriggerTestsA : EngineTest
 		a.fire = Obj("Fire");
 		a.fire.SetActive(false);
 		Collider l = Box("Lighter");
-		On(a, "Stay", l);
+		Send(a, "OnTriggerStay", l);
 		a.lighter.Play("LighterOn", 0);
-		On(a, "Stay", Box("Match"));
+		Send(a, "OnTriggerStay", Box("Match"));
 		Assert.False(a.fire.activeSelf);
-		On(a, "Stay", l);
+		Send(a, "OnTriggerStay", l);
 		Assert.True(a.fire.activeSelf);
 	}
 
@@ -187,14 +185,14 @@ public class TriggerTestsA : EngineTest
 		a.lever = Anim();
 		a.audiostompanim = Anim();
 		a.lever.Play("On", 0);
-		On(a, "Stay", Box("Rock"));
+		Send(a, "OnTriggerStay", Box("Rock"));
 		Step();
 		Assert.False(a.audiostompanim.GetBool("Activate"));
 		Collider p = Box("Character", "Player");
-		On(a, "Stay", p);
+		Send(a, "OnTriggerStay", p);
 		Step();
 		Assert.True(a.audiostompanim.GetBool("Activate"));
-		On(a, "Exit", p);
+		Send(a, "OnTriggerExit", p);
 		a.lever.Play("Off", 0);
 		Step();
 		Assert.False(a.audiostompanim.GetBool("Activate"));
@@ -253,22 +251,22 @@ public class TriggerTestsA : EngineTest
 			Set(balls[i], "whatIsPortalX", (LayerMask)(1 << 11));
 		}
 		Set(gun, "curBullet", balls[0].gameObject);
-		On(balls[0], "Enter", Box("Floor", "PortalSurface", 4));
+		Send(balls[0], "OnTriggerEnter", Box("Floor", "PortalSurface", 4));
 		Assert.True(balls[0].gameObject.activeSelf);
-		On(balls[0], "Enter", wall);
+		Send(balls[0], "OnTriggerEnter", wall);
 		Assert.True(portals[0].activeSelf);
 		Assert.Equal(new Vector3(0, 0, 2.5f), portals[0].transform.position);
 		Assert.Equal(Vector3.back, portals[0].transform.forward);
 		Assert.False(balls[0].gameObject.activeSelf);
 		Assert.True(sound.isPlaying);
 		Set(gun, "curBullet", balls[1].gameObject);
-		On(balls[1], "Enter", wall);
+		Send(balls[1], "OnTriggerEnter", wall);
 		Assert.False(portals[1].activeSelf);
 		Assert.False(balls[1].gameObject.activeSelf);
 		portals[0].SetActive(false);
 		balls[1].gameObject.SetActive(true);
 		Set(balls[1], "cantCreate", true);
-		On(balls[1], "Enter", wall);
+		Send(balls[1], "OnTriggerEnter", wall);
 		Assert.False(portals[1].activeSelf);
 	}
 
@@ -277,16 +275,16 @@ public class TriggerTestsA : EngineTest
 		BaloonHit b = Add<BaloonHit>("Baloon");
 		Animator[] birds = Anims(b, "bird", 16);
 		b.baloonhit = Source("HitSound").gameObject;
-		On(b, "Enter", Box("Rock"));
+		Send(b, "OnTriggerEnter", Box("Rock"));
 		Assert.False(b.hit || birds[0].GetBool("Start"));
-		On(b, "Enter", Box("Flock Controller Free Roam Black"));
+		Send(b, "OnTriggerEnter", Box("Flock Controller Free Roam Black"));
 		Assert.True(b.baloonhit.GetComponent<AudioSource>().isPlaying);
 		Assert.All(birds, x => Assert.True(x.GetBool("Start")));
 		BaloonHit t = Add<BaloonHit>("Test");
 		Animator[] more = Anims(t, "bird", 16);
 		t.baloonhit = b.baloonhit;
 		t.testhitenable = true;
-		On(t, "Enter", Box("Rock"));
+		Send(t, "OnTriggerEnter", Box("Rock"));
 		Assert.All(more, x => Assert.True(x.GetBool("Start")));
 	}
 
@@ -298,11 +296,11 @@ public class TriggerTestsA : EngineTest
 		BirdHit b = Add<BirdHit>("Bird");
 		b.bird = Anim();
 		Step();
-		Hit(b, Box("Baloon"));
+		Send(b, "OnCollisionEnter", Hit("Baloon"));
 		Step();
 		Assert.Equal(-2f, blimp.blimp.transform.position.y);
 		Assert.True(b.bird.GetBool("Out"));
-		Hit(b, Box("Baloon"));
+		Send(b, "OnCollisionEnter", Hit("Baloon"));
 		Step(2);
 		Assert.Equal(-4f, blimp.blimp.transform.position.y);
 	}
@@ -311,9 +309,9 @@ public class TriggerTestsA : EngineTest
 	public void TrainStartsOnPlayerCollision() {
 		BlockAnimationsTrain t = Add<BlockAnimationsTrain>("Train");
 		t.train = Anim(); t.itemsintrain = Anim(); t.terrain = Anim(); t.trainarriving = Anim();
-		Hit(t, Box("Rock"));
+		Send(t, "OnCollisionEnter", Hit("Rock"));
 		Assert.False(t.train.GetBool("OnOff"));
-		Hit(t, Box("Character", "Player"));
+		Send(t, "OnCollisionEnter", Hit("Character", "Player"));
 		Assert.True(t.train.GetBool("OnOff") && t.itemsintrain.GetBool("OnOff") && t.trainarriving.GetBool("OnOff"));
 		Assert.Equal(0f, t.terrain.speed);
 	}
@@ -323,12 +321,12 @@ public class TriggerTestsA : EngineTest
 		BoilingWater w = Add<BoilingWater>("Pot");
 		w.boilingwater = Anim(); w.waterblack = Anim(); w.slurp = Anim();
 		Collider bone = Box("Bone"), rabbit = Box("rabbit@run");
-		On(w, "Enter", Box("Rock"));
-		On(w, "Enter", bone);
+		Send(w, "OnTriggerEnter", Box("Rock"));
+		Send(w, "OnTriggerEnter", bone);
 		Step();
 		Assert.Equal(1, w.boilingwater.GetInteger("Water"));
 		Assert.True(bone == null && bone.gameObject.activeSelf);
-		On(w, "Enter", rabbit);
+		Send(w, "OnTriggerEnter", rabbit);
 		Step();
 		Assert.Equal(2, w.boilingwater.GetInteger("Water"));
 		Assert.False(rabbit.gameObject.activeSelf);
@@ -361,11 +359,11 @@ public class TriggerTestsA : EngineTest
 		DevilAttack v = Add<DevilAttack>("Devil");
 		v.devil = Anim();
 		Collider rock = Box("Rock"), ch = Box("Character");
-		foreach (Component s in new Component[] { c, d, v }) On(s, "Enter", rock);
+		foreach (Component s in new Component[] { c, d, v }) Send(s, "OnTriggerEnter", rock);
 		Assert.False(c.door.GetBool("Closed") || d.animatordeath.GetBool("OnOff") || v.devil.GetBool("Attack"));
-		foreach (Component s in new Component[] { c, d, v }) On(s, "Enter", ch);
+		foreach (Component s in new Component[] { c, d, v }) Send(s, "OnTriggerEnter", ch);
 		Assert.True(c.door.GetBool("Closed") && d.animatordeath.GetBool("OnOff") && v.devil.GetBool("Attack"));
-		On(v, "Exit", ch);
+		Send(v, "OnTriggerExit", ch);
 		Assert.False(v.devil.GetBool("Attack"));
 	}
 
@@ -377,12 +375,12 @@ public class TriggerTestsA : EngineTest
 		a.particlefly.SetActive(false);
 		a.truefalse = true;
 		a.truefalsewitch = true;
-		On(a, "Enter", Box("Rock"));
+		Send(a, "OnTriggerEnter", Box("Rock"));
 		Assert.False(a.particlefly.activeSelf || a.witch.GetBool("Fall"));
-		On(a, "Enter", Box("Character"));
+		Send(a, "OnTriggerEnter", Box("Character"));
 		Assert.True(a.collideranimator.GetBool("OnOff") && a.witch.GetBool("Fall") && a.particlefly.activeSelf);
 		a.truefalse = false;
-		On(a, "Enter", Box("Character"));
+		Send(a, "OnTriggerEnter", Box("Character"));
 		Assert.False(a.collideranimator.GetBool("OnOff") || a.particlefly.activeSelf);
 	}
 
@@ -418,10 +416,10 @@ public class TriggerTestsA : EngineTest
 		ComputerDeactivated c = Add<ComputerDeactivated>("Computer");
 		c.computer1 = Anim(); c.doormetal = Anim();
 		Collider other = Box("FloppyDisk1"), disk = Box("FloppyDisk12");
-		Hit(c, other);
+		Send(c, "OnCollisionEnter", new Collision(other));
 		Step();
 		Assert.False(c.computer1.GetBool("Deactivated") || other.gameObject == null);
-		Hit(c, disk);
+		Send(c, "OnCollisionEnter", new Collision(disk));
 		Step();
 		Assert.True(c.computer1.GetBool("Deactivated") && c.doormetal.GetBool("OnOff"));
 		Assert.True(disk.gameObject == null);
@@ -432,10 +430,10 @@ public class TriggerTestsA : EngineTest
 		CookEgg e = Add<CookEgg>("Egg");
 		e.egg = Anim();
 		e.reenable = true;
-		On(e, "Enter", Box("Cook1"));
+		Send(e, "OnTriggerEnter", Box("Cook1"));
 		Assert.Equal(0, e.cooking);
 		e.egg.Play("EggLevel0", 0);
-		On(e, "Enter", Box("Cook2"));
+		Send(e, "OnTriggerEnter", Box("Cook2"));
 		Step();
 		Assert.True(e.egg.GetBool("Level1"));
 		Wait(2.9f);
@@ -444,7 +442,7 @@ public class TriggerTestsA : EngineTest
 		Assert.False(e.egg.GetBool("Level1"));
 		Assert.Equal(0, e.cooking);
 		e.egg.Play("EggLevel2", 0);
-		On(e, "Enter", Box("Cook1"));
+		Send(e, "OnTriggerEnter", Box("Cook1"));
 		Step();
 		Assert.True(e.egg.GetBool("Level3"));
 		Assert.Equal(3, e.cooking);
@@ -454,12 +452,12 @@ public class TriggerTestsA : EngineTest
 	public void CupolaOnWhilePlayerStays() {
 		CupoleMechanism c = Add<CupoleMechanism>("Cupola");
 		c.cupole = Anim();
-		On(c, "Stay", Box("Rock"));
+		Send(c, "OnTriggerStay", Box("Rock"));
 		Assert.False(c.cupole.GetBool("OnOff"));
 		Collider p = Box("Character", "Player");
-		On(c, "Stay", p);
+		Send(c, "OnTriggerStay", p);
 		Assert.True(c.cupole.GetBool("OnOff"));
-		On(c, "Exit", p);
+		Send(c, "OnTriggerExit", p);
 		Assert.False(c.cupole.GetBool("OnOff"));
 	}
 
@@ -467,9 +465,9 @@ public class TriggerTestsA : EngineTest
 	public void RadioHiddenOnGround() {
 		DisableRadioOnTouch r = Add<DisableRadioOnTouch>("Radio");
 		r.radio = Obj("RadioModel");
-		Hit(r, Box("Table"));
+		Send(r, "OnCollisionEnter", Hit("Table"));
 		Assert.True(r.radio.activeSelf);
-		Hit(r, Box("Terrain(1)"));
+		Send(r, "OnCollisionEnter", Hit("Terrain(1)"));
 		Assert.False(r.radio.activeSelf);
 	}
 

@@ -1,14 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public abstract class UnityInputTestB : EngineTest
-{
-	protected static void Send(Component c, string m, object v) { c.SendMessage(m, v); }
-	protected static Collision Hit(string name, int layer = 0) { return new Collision(Box(name, "Untagged", layer)); }
-	protected static bool On(Animator a, string p = "OnOff") { return a.GetBool(p); }
-}
-
-public class TriggerTestsB : UnityInputTestB
+public class TriggerTestsB : EngineTest
 {
 	[Fact]
 	public void DoorSpaceOpenWhilePlayerStays() {

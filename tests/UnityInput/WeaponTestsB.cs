@@ -4,7 +4,7 @@ using Rewired;
 using UnityEngine;
 using Xunit;
 
-public class WeaponTestsB : UnityInputTestB
+public class WeaponTestsB : EngineTest
 {
 	static Player In { get { return ReInput.players.GetPlayer(0); } }
 
@@ -23,12 +23,6 @@ public class WeaponTestsB : UnityInputTestB
 		return g;
 	}
 
-	static void Press() {
-		In.SetButton("Interact", false);
-		In.SetButton("Interact", true);
-		Step();
-	}
-
 	static int Rocks() { return Host.All<RockCollision>().Count(r => r.gameObject.activeSelf); }
 
 	[Fact]
@@ -45,19 +39,19 @@ public class WeaponTestsB : UnityInputTestB
 		g.portalCreateSound = new AudioClip();
 		Step();
 		GameObject y = Get<GameObject>(g, "yBullet"), v = Get<GameObject>(g, "vBullet");
-		Press();
+		Press(In);
 		Assert.False(y.activeSelf);
 		p.currentObj = g.gameObject;
-		Press();
+		Press(In);
 		Assert.True(y.activeSelf && y.transform.position == Vector3.right);
 		Assert.True(y.GetComponent<Rigidbody>().velocity == new Vector3(-1, 0, 100).normalized * 10);
-		Press();
+		Press(In);
 		Assert.False(v.activeSelf);
 		var yp = Get<GameObject>(g, "p2");
 		yp.SetActive(true);
 		g.NextBallPlease();
 		Assert.True(!y.activeSelf && yp.GetComponent<AudioSource>().isPlaying);
-		Press();
+		Press(In);
 		Assert.True(v.activeSelf);
 		Wait(9.9f);
 		Assert.True(v.activeSelf);
@@ -77,18 +71,18 @@ public class WeaponTestsB : UnityInputTestB
 		s.shotSpawn = Obj("Spawn").transform;
 		s.shotSpawn.SetParent(s.transform, false);
 		Step();
-		Press();
+		Press(In);
 		Assert.Equal(0, Rocks());
 		p.currentObj = s.gameObject;
-		Press();
+		Press(In);
 		var d = new Vector3(-1, 0, 100).normalized;
 		var r = Host.All<RockCollision>().Single(x => x.gameObject.activeSelf);
 		Assert.True(r.transform.position == Vector3.right + d * .3f && s.transform.forward == d);
 		Assert.True(r.GetComponent<Rigidbody>().velocity == d * 10);
-		Press();
+		Press(In);
 		Wait(1f);
 		Assert.Equal(1, Rocks());
-		Press();
+		Press(In);
 		Assert.Equal(2, Rocks());
 	}
 
@@ -139,7 +133,7 @@ public class WeaponTestsB : UnityInputTestB
 		Step();
 		Send(r, "OnCollisionStay", Hit("Wall"));
 		Assert.False(dust.isPlaying);
-		Send(r, "OnCollisionStay", Hit("Ground", 9));
+		Send(r, "OnCollisionStay", Hit("Ground", "Untagged", 9));
 		Assert.True(dust.isPlaying && s.isPlaying && die.All(c => c.enabled));
 		Assert.True(dust.transform.position == Vector3.right && r.transform.position == new Vector3(1, 100, 0));
 		Wait(2.1f);
