@@ -127,14 +127,14 @@ public class CookEgg : MonoBehaviour
 
 		if (cooking == 3) 
 		{
-			Cooking3();
+			StartCoroutine (Cooking3 ());
 		}
 		
 		yield return new WaitForSeconds (3); 
 		
 		if (cooking == 3) 
 		{
-			Cooking3();
+			StartCoroutine (Cooking3 ());
 		}
 
 		reenable = true;
