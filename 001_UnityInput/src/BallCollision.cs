@@ -26,7 +26,7 @@ public class BallCollision : MonoBehaviour
                 if (!Physics.Raycast(transform.position - transform.forward, transform.forward, out hit, 7, whatIsPortalX))
                 {
                     Physics.Raycast(transform.position - transform.forward, transform.forward, out hit, 7, whatIsWall);
-                    if (!cantCreate)
+                    if (hit.collider != null && !cantCreate)
                     {
                         portal.gameObject.SetActive(true);
                         portal.transform.position = hit.point;

@@ -28,7 +28,7 @@ public class PortalBallCollision : MonoBehaviour
 			{
 				Physics.Raycast(transform.position - transform.forward, transform.forward, out hit, 7f, whatIsWall);
 
-				if (!cantCreate)
+				if (hit.collider != null && !cantCreate)
 				{
 					portal.gameObject.SetActive(true);
 					portal.transform.position = hit.point;

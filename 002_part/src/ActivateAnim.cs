@@ -39,7 +39,8 @@ public class ActivateAnim : MonoBehaviour
 
     IEnumerator PlayAnim()
     {
-        // Waits the length of the state layer 0 reports right after Play.
+        // Play switches the state at the animator's next update, so its length is read a frame later.
+        yield return null;
         yield return new WaitForSeconds(anim.GetCurrentAnimatorStateInfo(0).length);
 
         if (deactivateAfterAnim)

@@ -247,14 +247,16 @@ public class ActivateLever : MonoBehaviour
                 animobject.SetBool("OnOff", false);
                 if (animobject2 != null)
                     animobject2.SetBool("OnOff", false);
+                if (animobject3 != null)
+                    animobject3.SetBool("OnOff", false);
             }
         if (eventID == 2)
         {
-            ship.HRotOn();
+            ship.HRotOff();
         }
         if (eventID == 3)
         {
-            ship.VRotOn();
+            ship.VRotOff();
         }
         if (eventID == 4)
         {

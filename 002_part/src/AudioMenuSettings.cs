@@ -37,6 +37,8 @@ public class AudioMenuSettings : MonoBehaviour
 
             Apply();
         }
+        // Snapshots the values the menu starts with, so ResetToDefaults returns there.
+        Defaults();
 	}
 
     public void SetMusic()
@@ -99,8 +101,6 @@ public class AudioMenuSettings : MonoBehaviour
         else
             sound51Tick.SetActive(false);
         ApplyPrefs();
-        // Snapshots the values just applied, so ResetToDefaults returns here rather than to 10.
-        Defaults();
     }
 
     void Initiallize()

@@ -56,6 +56,7 @@ public class ControlsSettings : MonoBehaviour {
 
             Apply();
         }
+        Defaults();
     }
 
     public void SetIX()
@@ -129,9 +130,8 @@ public class ControlsSettings : MonoBehaviour {
     }
 
     /// <summary>
-    /// Order: push to camera and character, refresh the UI, save, then record the values as the
-    /// reset point. Because Defaults runs on every Apply, ResetToDefaults restores the most
-    /// recently applied values.
+    /// Order: push to camera and character, refresh the UI, then save. The reset point is recorded
+    /// once, at Start.
     /// </summary>
     public void Apply()
     {
@@ -157,7 +157,6 @@ public class ControlsSettings : MonoBehaviour {
         langBox.value = lang;
 
         ApplyPrefs();
-        Defaults();
     }
 
     void Initiallize()

@@ -23,9 +23,12 @@ public class ExplosionForce2 : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-        // Velocity is overwritten every frame whether or not enter is set, e.g. a position of (1,
+        // Once the character is inside, velocity is overwritten every frame, e.g. a position of (1,
         // 0, 2) gives (30, 0, 60).
-        characterrigidb.velocity = dir * 30;
+        if (enter)
+        {
+            characterrigidb.velocity = dir * 30;
+        }
     }
 
     void OnTriggerStay(Collider other)

@@ -46,6 +46,7 @@ public class GraphicsSettings : MonoBehaviour {
 
             Apply();
         }
+        Defaults();
     }
 
     public void SetRes()
@@ -82,8 +83,7 @@ public class GraphicsSettings : MonoBehaviour {
     /// <summary>
     /// The resolution index picks one of 20 fixed sizes and must match the order of the resBox
     /// options, since the index is also written back as the dropdown value. Every size requests 60
-    /// Hz. An index outside 0–19 leaves the screen size unchanged. Defaults runs at the end, so
-    /// ResetToDefaults restores the most recently applied values.
+    /// Hz. An index outside 0–19 leaves the screen size unchanged.
     /// </summary>
     public void Apply()
     {
@@ -180,8 +180,6 @@ public class GraphicsSettings : MonoBehaviour {
         Screen.fullScreen = fullScreen;
 
         ApplyPrefs();
-
-        Defaults();
     }
 
     /// <summary>

@@ -745,7 +745,7 @@ public class ThirdPersonController : MonoBehaviour
 					if (currentObj == null) {
 						nothingToHold = true;
 					}
-					else if (input.GetButtonDown ("Pick")) {
+					else if (!inRelease && input.GetButtonDown ("Pick")) {
 						StartCoroutine ("ReleaseObj");
 					}
 
@@ -1004,7 +1004,7 @@ public class ThirdPersonController : MonoBehaviour
 					} else {
 						if (currentBox == null) {
 							currentBox = currentObj.GetComponent <BoxCollider> ();
-						} else if (Mathf.Abs (transform.position.y - currentObj.transform.position.y) > (0.90f) * currentBox.size.y) {
+						} else if (!inRelease && Mathf.Abs (transform.position.y - currentObj.transform.position.y) > (0.90f) * currentBox.size.y) {
 							StartCoroutine ("ReleaseObj");
 						}
 					}
@@ -1326,7 +1326,7 @@ public class ThirdPersonController : MonoBehaviour
 			}
 
 			//give the burp ability to the player(EXTRA)
-			if (input.GetButton ("Burp")) {
+			if (input.GetButtonDown ("Burp")) {
 				soundsAlt.clip = burpSound;
 				soundsAlt.loop = false;
 				soundsAlt.PlayDelayed (0);
@@ -1417,7 +1417,7 @@ public class ThirdPersonController : MonoBehaviour
 					} else {
 						addedSpeed = 1;
 					}
-					if (onGround == true || (onGround == false && midAirMovement == true) || onGround == false) {
+					if (onGround == true || (onGround == false && midAirMovement == true)) {
 						newDir = Vector3.Normalize (direction);
 						newDir *= Vector3.Magnitude (direction);
 						if (input.GetButton ("Walk")) {
@@ -2066,7 +2066,7 @@ public class ThirdPersonController : MonoBehaviour
 					//only play these sound  in terms of falls so landing in springs etc wont hammper the sound
 					if (rayCollide3.collider.gameObject.GetComponent<MeshRenderer> () != null) {
 						groundMat = rayCollide3.collider.gameObject.GetComponent <MeshRenderer> ().material.name;
-					} else {
+					} else if (rayCollide3.collider.gameObject.GetComponent <Terrain> () != null) {
 						groundMat = rayCollide3.collider.gameObject.GetComponent <Terrain> ().materialType.ToString ();
 					}
 

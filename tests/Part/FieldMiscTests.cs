@@ -42,6 +42,7 @@ public class FieldMiscTests : PartMiscTest
 		Assert.False(anim.GetCurrentAnimatorStateInfo(0).IsName("Activate"));
 		a.SendMessage("OnTriggerEnter", p);
 		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Activate"));
+		Step();
 		anim.Play("Idle", 0);
 		a.SendMessage("OnTriggerEnter", p);
 		Assert.True(anim.GetCurrentAnimatorStateInfo(0).IsName("Idle"));
@@ -65,12 +66,15 @@ public class FieldMiscTests : PartMiscTest
 	}
 
 	[Fact]
-	public void ExplosionForce2SetsTheVelocityFromTheObjectsPosition() {
+	public void ExplosionForce2SetsTheVelocityFromTheObjectsPositionOnceTheCharacterIsInside() {
 		ThirdPersonController p = Player();
 		ExplosionForce2 e = Add<ExplosionForce2>("Blast");
 		e.thisobject = Obj("Bomb");
 		e.thisobject.transform.position = new Vector3(1f, 0f, 2f);
 		e.characterrigidb = p.GetComponent<Rigidbody>();
+		Step();
+		Assert.Equal(Vector3.zero, e.characterrigidb.velocity);
+		Send(e, "OnTriggerStay", Box("Character"));
 		Step();
 		Assert.Equal(new Vector3(30f, 0f, 60f), e.characterrigidb.velocity);
 	}

@@ -34,6 +34,7 @@ public class LeverMiscTests : PartMiscTest
 		door.animobject = Anim("Door");
 		locked.animobject = Anim("Door2");
 		locked.animobject2 = Anim("Lock");
+		locked.animobject3 = Anim("Lock2");
 		crusher.animobject = Anim("Crusher");
 		ActivateLeverFridge f = fridge.gameObject.AddComponent<ActivateLeverFridge>();
 		f.doorOpenAnimator = Anim("Fridge");
@@ -42,7 +43,7 @@ public class LeverMiscTests : PartMiscTest
 		Step();
 		Assert.True(door.leverOn && On(door, "LeverOnOff") && On(door.animobject) && On(locked.animobject) && On(locked.animobject2));
 		door.LeverOff(); locked.LeverOff();
-		Assert.False(door.leverOn || On(door, "LeverOnOff") || On(door.animobject) || On(locked.animobject) || On(locked.animobject2));
+		Assert.False(door.leverOn || On(door, "LeverOnOff") || On(door.animobject) || On(locked.animobject) || On(locked.animobject2) || On(locked.animobject3));
 		crusher.LeverOn();
 		Assert.True(On(crusher.animobject) && On(crusher, "LeverOnOff"));
 		Step(2);
@@ -81,11 +82,13 @@ public class LeverMiscTests : PartMiscTest
 		Assert.False(On(ship.booster) || b.leverOn);
 		h.LeverOff();
 		Step();
-		Assert.Equal(1f, ship.spaceBox.transform.eulerAngles.y, 2);
+		Assert.Equal(2f, ship.spaceBox.transform.eulerAngles.y, 2);
 		v.LeverOn();
 		Step();
 		Assert.True(ship.verticalRot && !ship.horizontalRot);
-		Assert.Equal(1f, ship.spaceBox.transform.eulerAngles.y, 2);
+		Assert.Equal(2f, ship.spaceBox.transform.eulerAngles.y, 2);
+		v.LeverOff();
+		Assert.False(ship.verticalRot);
 	}
 
 	[Fact]

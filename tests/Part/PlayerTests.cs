@@ -135,6 +135,11 @@ public class PlayerTests : EngineTest
 		ground.sharedMaterial = new Material { name = "Mud" };
 		Touch("OnCollisionEnter", l.floorCollider);
 		Assert.Contains(Source(1).clip, plain);
+		Object.Destroy(ground);
+		Leave();
+		Source(1).clip = water;
+		Touch("OnCollisionEnter", l.floorCollider);
+		Assert.Contains(Source(1).clip, plain);
 	}
 
 	[Fact]
@@ -182,6 +187,15 @@ public class PlayerTests : EngineTest
 		Assert.Null(cup.transform.parent);
 		Assert.True(rb.useGravity);
 		Near(new Vector3(0f, 0f, 10f), rb.velocity);
+		l.input.SetButton("Pick", false);
+		cup.transform.position = new Vector3(0f, 1.7f, 1.5f);
+		Step();
+		Press(l.input, "Pick");
+		l.controller.isDriving = true;
+		Press(l.input, "Pick");
+		Press(l.input, "Pick");
+		Wait(0.4f);
+		Assert.Null(l.controller.currentObj);
 	}
 
 	[Fact]
@@ -298,6 +312,13 @@ public class PlayerTests : EngineTest
 		Wait(0.4f);
 		Assert.Null(l.controller.currentObj);
 		Assert.False(l.controller.anim.GetBool("isPushing"));
+		box.transform.position += Vector3.up * 2.5f;
+		l.input.SetButton("Pick", true);
+		Step();
+		Assert.Same(box.gameObject, l.controller.currentObj);
+		box.transform.position += Vector3.down * 2.5f;
+		Wait(0.4f);
+		Assert.Null(l.controller.currentObj);
 	}
 
 	[Fact]

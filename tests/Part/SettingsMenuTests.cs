@@ -58,7 +58,8 @@ public class SettingsMenuTests : EngineTest
 		Assert.True(mixer.GetFloat("sfxVol", out sfx) && mixer.GetFloat("masterVol", out master) && sfx == 4f && master == 7f);
 		Get<Slider>(a, "musicSlider").value = 9f;
 		a.ResetToDefaults();
-		Assert.Equal(3f, Value(a, "musicSlider"));
+		Assert.Equal(10f, Value(a, "musicSlider"));
+		Assert.Equal(new[] { 10, 10, 10 }, Prefs("Music Effects Master"));
 		SceneManager.LoadScene(4);
 		a.Sound51Toggle();
 		Assert.Equal(AudioSpeakerMode.Mode5point1, AudioSettings.GetConfiguration().speakerMode);
@@ -116,8 +117,9 @@ public class SettingsMenuTests : EngineTest
 		Assert.True(!Shown(c, "ixText") && Shown(c, "iyText") && !Shown(c, "vibText"));
 		Get<Slider>(c, "speedSlider").value = 9f;
 		c.ResetToDefaults();
-		Assert.Equal(5f, Value(c, "speedSlider"));
-		Assert.Equal(5, cam.cameraSpeed);
+		Assert.Equal(3f, Value(c, "speedSlider"));
+		Assert.True(cam.fpvInvertXAxis && !cam.fpvInvertYAxis && chara.vibrationOn);
+		Assert.Equal(new[] { 1, 0, 3, 1, 0 }, Prefs("IX IY Speed VIB Language"));
 	}
 
 	GraphicsSettings Graphics() {
@@ -161,7 +163,7 @@ public class SettingsMenuTests : EngineTest
 		Assert.False(Screen.fullScreen || Shown(g, "screenText"));
 		Get<Dropdown>(g, "resBox").value = 7;
 		g.ResetToDefaults();
-		Assert.Equal(4, Get<Dropdown>(g, "resBox").value);
-		Assert.Equal(1280, Screen.width);
+		Assert.Equal(15, Get<Dropdown>(g, "resBox").value);
+		Assert.Equal(1920, Screen.width);
 	}
 }

@@ -8,12 +8,16 @@ public class AchievementTests : EngineTest
 	static bool Stored(string name) { return SteamUserStats.stored.Contains(name); }
 
 	[Fact]
-	public void StartAchievementsUnlockAndStore() {
-		Add<AchievementDonut>("Donut");
+	public void FinishGameUnlocksAtStartDonutWhenThePlayerTouchesIt() {
+		AchievementDonut donut = Add<AchievementDonut>("Donut");
 		Add<AchievementFinishGame>("End");
 		Step();
-		Assert.True(Stored("Donut"));
+		Assert.False(Has("Donut"));
 		Assert.True(Stored("Game Completed!"));
+		donut.SendMessage("OnCollisionEnter", new Collision(Box("Rock")));
+		Assert.False(Has("Donut"));
+		donut.SendMessage("OnCollisionEnter", new Collision(Box("Character", "Player")));
+		Assert.True(Stored("Donut"));
 	}
 
 	[Fact]

@@ -268,6 +268,11 @@ public class TriggerTestsA : EngineTest
 		Set(balls[1], "cantCreate", true);
 		Send(balls[1], "OnTriggerEnter", wall);
 		Assert.False(portals[1].activeSelf);
+		Set(balls[1], "cantCreate", false);
+		balls[1].gameObject.SetActive(true);
+		balls[1].transform.position = Vector3.back * 20f;
+		Send(balls[1], "OnTriggerEnter", wall);
+		Assert.False(portals[1].activeSelf);
 	}
 
 	[Fact]
