@@ -8,25 +8,23 @@ public class AchievementTests : EngineTest
 	static bool Stored(string name) { return SteamUserStats.stored.Contains(name); }
 
 	[Fact]
-	public void FinishGameUnlocksAtStartDonutWhenThePlayerTouchesIt() {
-		AchievementDonut donut = Add<AchievementDonut>("Donut");
+	public void FinishGameUnlocksAndStoresAtStart() {
 		Add<AchievementFinishGame>("End");
 		Step();
-		Assert.False(Has("Donut"));
 		Assert.True(Stored("Game Completed!"));
-		donut.SendMessage("OnCollisionEnter", new Collision(Box("Rock")));
-		Assert.False(Has("Donut"));
-		donut.SendMessage("OnCollisionEnter", new Collision(Box("Character", "Player")));
-		Assert.True(Stored("Donut"));
 	}
 
-	[Fact]
-	public void EggBrokenOnlyByPlayer() {
-		AchievementEggBroken egg = Add<AchievementEggBroken>("Egg");
-		egg.SendMessage("OnCollisionEnter", new Collision(Box("Rock")));
-		Assert.False(Has("The Breaker"));
-		egg.SendMessage("OnCollisionEnter", new Collision(Box("Character", "Player")));
-		Assert.True(Stored("The Breaker"));
+	[Theory]
+	[InlineData(typeof(AchievementDonut), "Donut")]
+	[InlineData(typeof(AchievementEggBroken), "The Breaker")]
+	public void CollisionAchievementsOnlyByPlayer(System.Type type, string name) {
+		Component a = Obj(name).AddComponent(type);
+		Step();
+		Assert.False(Has(name));
+		a.SendMessage("OnCollisionEnter", new Collision(Box("Rock")));
+		Assert.False(Has(name));
+		a.SendMessage("OnCollisionEnter", new Collision(Box("Character", "Player")));
+		Assert.True(Stored(name));
 	}
 
 	[Fact]
