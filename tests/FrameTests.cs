@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class FrameTestsB : EngineTest
+public class FrameTests : EngineTest
 {
 	[Fact]
 	public void DoorStone3OpensWithAllButtonsDown() {

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using Xunit;
 
-public class FieldMiscTests : PartMiscTest
+public class FieldMiscTests : PlayerFieldsTest
 {
 	[Fact]
 	public void AttractRepelPushesOrPullsThePlayerAndAllItemsWhileOn() {

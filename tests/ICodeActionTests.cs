@@ -3,7 +3,7 @@ using ICode.Actions.UnityInput;
 using UnityEngine;
 using Xunit;
 
-public class ICodeActionTestsB : EngineTest
+public class ICodeActionTests : EngineTest
 {
 	[Fact]
 	public void GetSecondaryTouchStoresSetOutputsOnly() {

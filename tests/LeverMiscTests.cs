@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The player as the scripts read it: its controller stays off, so only its fields are used.
-public abstract class PartMiscTest : EngineTest
+public abstract class PlayerFieldsTest : EngineTest
 {
 	protected static ThirdPersonController Player() {
 		ThirdPersonController c = Obj("Character", "Player", 8).AddComponent<ThirdPersonController>();
@@ -24,7 +24,7 @@ public abstract class PartMiscTest : EngineTest
 	}
 }
 
-public class LeverMiscTests : PartMiscTest
+public class LeverMiscTests : PlayerFieldsTest
 {
 	[Fact]
 	public void LeverEventsOpenAndCloseObjectsRunTheCrusherAndOpenTheFridgeOnce() {

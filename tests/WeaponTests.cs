@@ -4,7 +4,7 @@ using Rewired;
 using UnityEngine;
 using Xunit;
 
-public class WeaponTestsB : EngineTest
+public class WeaponTests : EngineTest
 {
 	static Player In { get { return ReInput.players.GetPlayer(0); } }
 

@@ -2,7 +2,7 @@ using HighlightingSystem;
 using UnityEngine;
 using Xunit;
 
-public class ObjectMiscTests : PartMiscTest
+public class ObjectMiscTests : PlayerFieldsTest
 {
 	static ParticlePool Pool() {
 		ParticlePool pool = Add<ParticlePool>("ParticlePool");

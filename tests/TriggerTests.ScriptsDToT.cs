@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class TriggerTestsB : EngineTest
+public partial class TriggerTests
 {
 	[Fact]
 	public void DoorSpaceOpenWhilePlayerStays() {

@@ -4,7 +4,7 @@ using UnityEngine.Audio;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class TriggerTestsA : EngineTest
+public partial class TriggerTests : EngineTest
 {
 	static Animator[] Anims(Component s, string field, int n) {
 		Animator[] a = new Animator[n];
